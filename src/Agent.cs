@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public delegate void PathEnded();
-
 [RequireComponent(typeof(NavMeshAgent))]
 public class Agent : MonoBehaviour 
 {

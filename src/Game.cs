@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public delegate void UpdateAI();
-
 public class Game : MonoBehaviour {
 
 	public static Game Instance;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 
-public delegate void GuestHandler();
-
 public class Guest : Agent
 {
 

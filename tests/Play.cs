@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the example's scene with a fixed seed, as a player types commands, and reads what it shows.
+/// </summary>
+public class Play
+{
+	public readonly Host Host;
+	private readonly StringWriter _log = new StringWriter();
+
+	public Play(bool tweens = false)
+	{
+		Console.SetOut(_log);
+		Host = new Host(tweens, 7);
+	}
+
+	public Play Do(params string[] commands)
+	{
+		foreach(string c in commands)
+		{
+			Host.Execute(c);
+		}
+		return this;
+	}
+
+	public string Log { get { return _log.ToString(); } }
+
+	public static T Manager<T>() where T : GameplayManager { return Game.Instance.GetManager<T>(); }
+
+	public static T[] All<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType<T>(); }
+
+	public static T Get<T>(object target, string field)
+	{
+		for(Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+			if(f != null)
+			{
+				return (T)f.GetValue(target);
+			}
+		}
+		throw new MissingFieldException(field);
+	}
+
+	public static T Control<T>(string name, int n = 1) where T : dfControl
+	{
+		return (T)All<dfControl>().Where(c => c.name == name).ElementAt(n - 1);
+	}
+
+	public static Guest Guest(int n = 1) { return All<Guest>().ElementAt(n - 1); }
+}

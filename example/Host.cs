@@ -102,7 +102,7 @@ public class Host
 	/// <summary>
 	/// The n-th scene object of that name, counting from 1.
 	/// </summary>
-	private static GameObject Named(string name, int n)
+	public static GameObject Named(string name, int n = 1)
 	{
 		GameObject go = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name).ElementAtOrDefault(n - 1);
 		if(go == null)

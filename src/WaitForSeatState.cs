@@ -35,11 +35,11 @@ public class WaitForSeatState : WaitState
 
     public override void Interact(GameObject interactor)
     {
-        // Only an interactor named Seat ends the wait. The guest then walks to that seat's marker.
-        if (interactor.name == "Seat")
+        // Only an interactor named Seat ends the wait, once the guest walks to that seat's marker.
+        // A taken seat leaves the guest waiting.
+        if (interactor.name == "Seat" && Parent.MoveTo(interactor.GetComponent <Marker >() ))
         {
             Finish();
-            Parent.MoveTo(interactor.GetComponent <Marker >() );
         }
     }
 }

@@ -147,6 +147,8 @@ public static class RestaurantScene
 			"_potentialPortraits", new[] { "portrait_1", "portrait_2", "portrait_3", "portrait_4" },
 			"_emptyPortrait", "portrait_empty", "_skillMax", 5, "_pricePerSkillLevel", 10,
 			"_maxPotentialStaffMembers", 3, "_staffSpawnPoint", staffSpawn,
+			// Pay day is tomorrow's date, so that a session sees it at its first midnight.
+			"_paymentDay", System.DateTime.Now.AddDays(1).Day,
 		};
 		for(int i = 0; i < staffSettings.Length; i += 2)
 		{

@@ -174,8 +174,8 @@ public class StaffManager : GameplayManager
 		List<int> forQuit = new List<int>();
 		for(int i=0; i<_staffMembers.Count; i++)
 		{
-			if(hm.CanAfford(_staffMembers[i].Salary))
-				hm.ChangeMoney(_staffMembers[i].Salary);
+			if(hm.CanAfford(-_staffMembers[i].Salary))
+				hm.ChangeMoney(-_staffMembers[i].Salary);
 			else
 				forQuit.Add(i);
 		}

@@ -15,10 +15,10 @@ public class Play
 	public readonly Host Host;
 	private readonly StringWriter _log = new StringWriter();
 
-	public Play(bool tweens = false)
+	public Play(bool tweens = false, int seed = 7)
 	{
 		Console.SetOut(_log);
-		Host = new Host(tweens, 7);
+		Host = new Host(tweens, seed);
 	}
 
 	public Play Do(params string[] commands)

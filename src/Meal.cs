@@ -37,9 +37,17 @@ public class Meal
 		_price *= 2;
 	}
 
+	/// <summary>
+	/// Thrown-away food is the hotel's biological waste, a unit for each ingredient unit.
+	/// </summary>
 	public void Waste()
 	{
-
+		int amount = 0;
+		for(int i = 0; i < _recipe.Ingredients.Length; ++i)
+		{
+			amount += _recipe.Ingredients[i].Quantity;
+		}
+		Game.Instance.GetManager<HotelManager>().AddBiologicalWaste(amount);
 	}
 	
 	public void UpdatePreparation(float delta)

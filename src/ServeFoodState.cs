@@ -38,26 +38,26 @@ public class ServeFoodState : State
     {
         Interactor interactor = _staff.InteractionTarget.GetComponent<Interactor>();
         var meal = interactor.Data as Meal; 
+        // Taking the meal frees its pick-up spot and destroys the object, whether or not it is wasted.
+        Game.Instance.GetManager<RestaurantManager>().TakeMeal(interactor, _staff.GetComponent<Interactor>());
 
         // Nobody will eat the meal if there is no ordering guest or that guest is already leaving.
         if  (meal.OrderingGuest == null ||  ( meal.OrderingGuest != null && meal.OrderingGuest.IsLeaving()) ) 
         {
-            // destroy objects
             Finish();
             meal.Waste();
-            Destroy(interactor.gameObject);
+            _staff.GetComponent<Interactor>().Data = null;
         }
         else
         {
             _meal = meal;
             Parent.MoveTo(_meal.OrderingGuest.transform);
-            Game.Instance.GetManager<RestaurantManager>().TakeMeal(interactor, _staff.GetComponent<Interactor>());
+            // The next path end, at the guest, runs ServeFood.
+            Parent.OnPathEnded += ServeFood;
         }
 
-        // Swap handlers so the next path end runs ServeFood instead of GrabFood.
         _staff.InteractionTarget = null;
         Parent.OnPathEnded -= GrabFood;
-        Parent.OnPathEnded += ServeFood;
     }
 
     private void ServeFood()

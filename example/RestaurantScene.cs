@@ -85,8 +85,7 @@ public static class RestaurantScene
 		OnClick(Control<dfButton>("ContinueButton", ui), time, "Continue");
 		dfSprite selection = Control<dfSprite>("Selection", ui, false);
 		selection.SpriteName = "selection";
-		Set(interaction, "_selectionControl", selection);
-		Set(interaction, "_selectionFollower", Add<dfFollowObject>(selection.gameObject, "mainCamera", camera));
+		Set(interaction, "_selectionControl", selection, "_selectionFollower", Add<dfFollowObject>(selection.gameObject, "mainCamera", camera));
 
 		dfPanel supplyPanel = Control<dfPanel>("SupplyPanel", ui, false);
 		OnEvent(supplyPanel, supply, "OnSuppliesAvailable", supplyPanel, "Show");
@@ -136,11 +135,8 @@ public static class RestaurantScene
 			Control<dfSprite>("Portrait", listingItems[i].transform);
 		}
 
-		Set(restaurant, "_foodProducts", foodProducts);
-		Set(restaurant, "_mealSpawnPoints", mealSpots);
-		Set(restaurant, "_recipeGUISlots", recipeSlots);
-		object[] staffSettings =
-		{
+		Set(restaurant, "_foodProducts", foodProducts, "_mealSpawnPoints", mealSpots, "_recipeGUISlots", recipeSlots);
+		Set(staff,
 			"_guiStaffSlot", staffSlot, "_guiStaffListingItems", listingItems,
 			"_potentialNames", new[] { "Anna", "Ben", "Carla", "Dev" },
 			"_potentialSurnames", new[] { "Ito", "Kovac", "Moreau", "Silva" },
@@ -148,12 +144,7 @@ public static class RestaurantScene
 			"_emptyPortrait", "portrait_empty", "_skillMax", 5, "_pricePerSkillLevel", 10,
 			"_maxPotentialStaffMembers", 3, "_staffSpawnPoint", staffSpawn,
 			// Pay day is tomorrow's date, so that a session sees it at its first midnight.
-			"_paymentDay", System.DateTime.Now.AddDays(1).Day,
-		};
-		for(int i = 0; i < staffSettings.Length; i += 2)
-		{
-			Set(staff, (string)staffSettings[i], staffSettings[i + 1]);
-		}
+			"_paymentDay", System.DateTime.Now.AddDays(1).Day);
 	}
 
 	/// <summary>

@@ -382,7 +382,7 @@ namespace UnityEngine
 			Console.WriteLine(message);
 		}
 
-		public static void LogException(Exception e)
+		internal static void LogException(Exception e)
 		{
 			Console.WriteLine("{0}: {1}{2}{3}", e.GetType().Name, e.Message, Environment.NewLine, e.StackTrace);
 		}

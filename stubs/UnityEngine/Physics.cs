@@ -16,10 +16,9 @@ namespace UnityEngine
 	/// </summary>
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = new Vector3(1, 1, 1);
 
-		public override Bounds bounds { get { return new Bounds(transform.position + center, size); } }
+		public override Bounds bounds { get { return new Bounds(transform.position, size); } }
 	}
 
 	public static class Physics
@@ -62,9 +61,7 @@ namespace UnityEngine
 
 	public enum NavMeshPathStatus
 	{
-		PathComplete = 0,
-		PathPartial = 1,
-		PathInvalid = 2
+		PathComplete = 0
 	}
 
 	/// <summary>

@@ -104,16 +104,16 @@ namespace UnityEngine
 
 			if(!ReferenceEquals(_over, _lastOver) && _lastOver != null)
 			{
-				SendAll(_lastOver, "OnMouseExit", null);
+				_lastOver.SendMessage("OnMouseExit", null);
 			}
 			_lastOver = _over;
 			if(_over != null)
 			{
 				if(Input.GetMouseButtonDown(0))
 				{
-					SendAll(_over, "OnMouseDown", null);
+					_over.SendMessage("OnMouseDown", null);
 				}
-				SendAll(_over, "OnMouseOver", null);
+				_over.SendMessage("OnMouseOver", null);
 			}
 
 			foreach(Component c in Components())
@@ -145,7 +145,7 @@ namespace UnityEngine
 					}
 					else if(_touching.Add(pair))
 					{
-						SendAll(trigger.gameObject, "OnTriggerEnter", other);
+						trigger.gameObject.SendMessage("OnTriggerEnter", other);
 					}
 				}
 			}
@@ -156,7 +156,7 @@ namespace UnityEngine
 				_dying.RemoveAt(0);
 				foreach(GameObject part in go.Hierarchy().ToArray().Where(p => !p._destroyed))
 				{
-					SendAll(part, "OnDestroy", null);
+					part.SendMessage("OnDestroy", null);
 					part._destroyed = true;
 					part._components.ForEach(c => c._destroyed = true);
 					_objects.Remove(part);
@@ -262,14 +262,6 @@ namespace UnityEngine
 				return copy;
 			}
 			return value;
-		}
-
-		private static void SendAll(GameObject go, string message, object value)
-		{
-			foreach(Component c in go._components.ToArray())
-			{
-				Send(c, message, value);
-			}
 		}
 
 		/// <summary>

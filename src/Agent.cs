@@ -118,11 +118,7 @@ public class Agent : MonoBehaviour
 	
 	public bool IsMoving()
 	{
-		if(_nav.hasPath)
-		{
-			return _nav.pathStatus != NavMeshPathStatus.PathComplete;
-		}
-		return false;
+		return _moving;
 	}
 
 	public virtual void RunInteraction(GameObject interactor)

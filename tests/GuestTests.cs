@@ -7,10 +7,14 @@ public class GuestTests
 	[Fact]
 	public void AGuestSpawnsAndWalksIntoTheEntrance()
 	{
-		Play play = new Play().Do("wait 10");
-
+		Play play = new Play().Do("wait 0.5");
 		Guest guest = Assert.Single(Play.All<Guest>());
+		Assert.IsType<EnterRestaurantState>(guest.AIState);
+		Assert.True(guest.IsMoving());
+
+		play.Do("wait 9.5");
 		Assert.IsType<WaitForSeatState>(guest.AIState);
+		Assert.False(guest.IsMoving());
 		Assert.True(Host.Named("EntranceArea").GetComponent<Area>().IsInArea(guest.transform.position));
 		Assert.Contains("SpawnState\nEnterRestaurantState\nWaitForSeatState", play.Log.Replace("\r", ""));
 		Assert.DoesNotContain("Exception", play.Log);

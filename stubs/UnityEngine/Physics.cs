@@ -59,11 +59,6 @@ namespace UnityEngine
 		public Material material = new Material();
 	}
 
-	public enum NavMeshPathStatus
-	{
-		PathComplete = 0
-	}
-
 	/// <summary>
 	/// Paths are straight lines, found at once. The agent walks its transform toward the destination
 	/// at its speed while updatePosition is on, and halts stoppingDistance short of it.
@@ -86,7 +81,6 @@ namespace UnityEngine
 		public Vector3 velocity { get { return _velocity; } }
 		public bool hasPath { get { return _hasPath; } }
 		public bool pathPending { get { return false; } }
-		public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
 		public float remainingDistance { get { return _hasPath ? Vector3.Distance(transform.position, _destination) : 0; } }
 
 		public bool SetDestination(Vector3 target)

@@ -70,9 +70,9 @@ public abstract class State : MonoBehaviour
             }
         }
 
-        // A completed state hands over even to a lower-priority state. An unfinished one yields
-        // only to a strictly higher priority.
-        if (IsCompleted())
+        // A completed state hands over even to a lower-priority state, and waits while none is
+        // available. An unfinished one yields only to a strictly higher priority.
+        if (IsCompleted() && (availableState != null || Parent.Terminated))
         {
             ExitState();
 

@@ -192,4 +192,14 @@ public class MealTests
 		Assert.Null(staff.GetComponent<Interactor>().Data);
 		Assert.DoesNotContain("Exception", play.Log);
 	}
+	[Fact]
+	public void TwoWaitersTakingOneOrderServeItTwiceAndTheGuestStillPaysAndLeaves()
+	{
+		Play play = new Play(seed: 3).Do("press StaffListingItem", "press HireButton", "press StaffListingItem 2", "press HireButton", "wait 5",
+			"click Guest(Clone)", "click Seat", "wait 5", "click Staff(Clone)", "click Guest(Clone)", "click Staff(Clone) 2", "click Guest(Clone)", "wait 12");
+		Until<WaitToPayState>(Cooked(play).Do("click Staff(Clone)", "click Meal(Clone)"));
+		play.Do("click Staff(Clone) 2", "click Meal(Clone)", "wait 15", "click Staff(Clone)", "click Guest(Clone)", "wait 5");
+		Assert.IsType<ExitState>(Play.Guest().AIState);
+		Assert.DoesNotContain("Exception", play.Log);
+	}
 }

@@ -48,6 +48,11 @@ public class StaffManager : GameplayManager
 	{
 		TimeManager.OnNewDay += DailyUpdate;
 	}
+
+	private void OnDestroy()
+	{
+		TimeManager.OnNewDay -= DailyUpdate;
+	}
 	
 	public override void Start ()
 	{
@@ -125,7 +130,9 @@ public class StaffManager : GameplayManager
 		_staffMembers.Remove(staff);
 		RefreshStaffView();
 
-		staff.Character.Leave();
+		// A member hired while the spawn point spawned nothing has no character on site.
+		if(staff.Character != null)
+			staff.Character.Leave();
 	}
 
 	/// <summary>

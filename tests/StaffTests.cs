@@ -78,6 +78,20 @@ public class StaffTests
 	}
 
 	[Fact]
+	public void AMemberHiredWhileTheStaffSpawnPointIsClosedCanBeFired()
+	{
+		Play play = new Play(seed: 1);
+		Editor.Set(Host.Named("StaffSpawnPoint").GetComponent<SpawnPoint>(), "_endHour", 9);
+		Editor.Set(Play.Manager<TimeManager>(), "_ratio", 3600f);
+		play.Do("wait 1.5", "press StaffListingItem", "press HireButton");
+		Assert.Empty(Play.All<Staff>());
+
+		play.Do("press StaffListingItem", "press FireButton");
+		Assert.Equal("portrait_empty", Play.Control<dfSprite>("Portrait", 2).SpriteName);
+		Assert.DoesNotContain("Exception", play.Log);
+	}
+
+	[Fact]
 	public void OnPaydayEachSalaryIsPaidAndMembersTheHotelCannotPayQuit()
 	{
 		Play play = new Play(seed: 1);

@@ -17,7 +17,7 @@ public class Area : Marker
 	public override Vector3 GetRandomPosition ()
 	{
 		return new Vector3(UnityEngine.Random.Range(_collider.bounds.min.x, _collider.bounds.max.x),
-		                   UnityEngine.Random.Range(_collider.bounds.min.y, _collider.bounds.max.y),
-		                   this.transform.position.z);
+		                   this.transform.position.y,
+		                   UnityEngine.Random.Range(_collider.bounds.min.z, _collider.bounds.max.z));
 	}
 }

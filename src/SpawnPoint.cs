@@ -38,6 +38,11 @@ public class SpawnPoint : MonoBehaviour
 	{
 		TimeManager.OnNewHour += TestTimeBlock;
 	}
+
+	private void OnDestroy()
+	{
+		TimeManager.OnNewHour -= TestTimeBlock;
+	}
 	
 	private void Update()
 	{

@@ -25,6 +25,11 @@ public class SupplyManager : GameplayManager
 	{
 		TimeManager.OnNewHour += RunSupplyOrdering;
 	}
+
+	private void OnDestroy()
+	{
+		TimeManager.OnNewHour -= RunSupplyOrdering;
+	}
 	
 	public override void Update ()
 	{

@@ -14,6 +14,11 @@ public class SupplySlot : MonoBehaviour
 	{
 		TimeManager.OnNewHour += HourUpdate;
 	}
+
+	private void OnDestroy()
+	{
+		TimeManager.OnNewHour -= HourUpdate;
+	}
 	
 	private void Update ()
 	{

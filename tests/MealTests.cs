@@ -34,11 +34,6 @@ public class MealTests
 		return Play.Manager<RestaurantManager>().FoodProducts.ToList().FindIndex(p => p.Name == product) + 1;
 	}
 
-	private static FoodProduct Product(string name)
-	{
-		return Play.Manager<RestaurantManager>().GetFoodProduct(name);
-	}
-
 	[Fact]
 	public void AWaiterTakesTheOrderOfASeatedGuest()
 	{
@@ -49,7 +44,7 @@ public class MealTests
 		SIngredient[] recipe = guest.OrderedMeal.MealRecipe.Ingredients;
 		Assert.InRange(recipe.Length, 1, 5);
 		Assert.Equal(recipe.Length, recipe.Select(i => i.Name).Distinct().Count());
-		Assert.Equal(2 * (1 + recipe.Sum(i => Product(i.Name).Price * i.Quantity)), guest.OrderedMeal.Price);
+		Assert.Equal(2 * (1 + recipe.Sum(i => Play.Product(i.Name).Price * i.Quantity)), guest.OrderedMeal.Price);
 
 		play.Do("wait 5");
 		Assert.IsType<WaitForOrderState>(guest.AIState);
@@ -72,7 +67,7 @@ public class MealTests
 			Assert.Equal(i < recipe.Length, Play.Control<dfPanel>("RecipeSlot", i + 1).IsVisible);
 		}
 		SIngredient first = recipe[0];
-		FoodProduct needed = Product(first.Name);
+		FoodProduct needed = Play.Product(first.Name);
 		FoodProduct unneeded = Play.Manager<RestaurantManager>().FoodProducts.First(p => recipe.All(i => i.Name != p.Name));
 		play.Do("press Use " + Row(first.Name));
 		Assert.Equal(0, needed.AmountReserved);
@@ -97,7 +92,7 @@ public class MealTests
 		Meal meal = Play.Guest().OrderedMeal;
 		Assert.True(meal.Ready);
 		Assert.False(Play.Control<dfPanel>("CookPanel").IsVisible);
-		Assert.All(meal.MealRecipe.Ingredients, i => Assert.Equal(2 - i.Quantity, Product(i.Name).TotalAmount));
+		Assert.All(meal.MealRecipe.Ingredients, i => Assert.Equal(2 - i.Quantity, Play.Product(i.Name).TotalAmount));
 		Assert.Equal(Play.All<SupplySlot>().Sum(s => s.Amount), Play.Manager<RestaurantManager>().FoodProducts.Sum(p => p.TotalAmount));
 		GameObject dish = Host.Named("Meal(Clone)");
 		Assert.Same(meal, dish.GetComponent<Interactor>().Data);
@@ -108,8 +103,8 @@ public class MealTests
 	public void CookingWithSomethingMissingReturnsTheReservations()
 	{
 		Play play = WaitingForFood().Do("press Order 1", "press Order 1", "click Pan", "click Guest(Clone)", "press Use 1", "press CookButton", "wait 1");
-		Assert.Equal(2, Product("Tomato").TotalAmount);
-		Assert.Equal(0, Product("Tomato").AmountReserved);
+		Assert.Equal(2, Play.Product("Tomato").TotalAmount);
+		Assert.Equal(0, Play.Product("Tomato").AmountReserved);
 		Assert.False(Play.Guest().OrderedMeal.Ready);
 		Assert.Null(Host.Named("Meal(Clone)"));
 	}
@@ -192,6 +187,7 @@ public class MealTests
 		Assert.Null(staff.GetComponent<Interactor>().Data);
 		Assert.DoesNotContain("Exception", play.Log);
 	}
+
 	[Fact]
 	public void TwoWaitersTakingOneOrderServeItTwiceAndTheGuestStillPaysAndLeaves()
 	{

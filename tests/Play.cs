@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -38,15 +37,12 @@ public class Play
 
 	public static T Get<T>(object target, string field)
 	{
-		for(Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-			if(f != null)
-			{
-				return (T)f.GetValue(target);
-			}
-		}
-		throw new MissingFieldException(field);
+		return (T)Editor.Field(target, field).GetValue(target);
+	}
+
+	public static FoodProduct Product(string name)
+	{
+		return Manager<RestaurantManager>().GetFoodProduct(name);
 	}
 
 	public static T Control<T>(string name, int n = 1) where T : dfControl

@@ -5,11 +5,6 @@ using Xunit;
 
 public class SupplyTests
 {
-	private static FoodProduct Product(string name)
-	{
-		return Play.Manager<RestaurantManager>().GetFoodProduct(name);
-	}
-
 	private static string Slots()
 	{
 		return string.Join(", ", Play.All<SupplySlot>().Select(s => s.Product == null ? "-" : s.Product.Name + " " + s.Amount + " " + s.ShelfLife));
@@ -51,7 +46,7 @@ public class SupplyTests
 
 		play.Do("press Order 1", "press Order 1", "press Order 2");
 		Assert.Equal(500 - 2 - 2 - 4, Play.Manager<HotelManager>().Money);
-		Assert.Equal(2, Product("Tomato").TotalAmount);
+		Assert.Equal(2, Play.Product("Tomato").TotalAmount);
 		Assert.Equal("Tomato 2 24, Cheese 1 72, -, -, -", Slots());
 		play.Do("wait 60", "press Order 1");
 		Assert.Equal("Tomato 2 23, Cheese 1 71, Tomato 1 24, -, -", Slots());
@@ -65,12 +60,12 @@ public class SupplyTests
 		Editor.Set(hotel, "_money", 5);
 		play.Do("press Order 4");
 		Assert.Equal(5, hotel.Money);
-		Assert.Equal(0, Product("Fish").TotalAmount);
+		Assert.Equal(0, Play.Product("Fish").TotalAmount);
 
 		Editor.Set(hotel, "_money", 500);
 		play.Do("press Order 1", "press Order 2", "press Order 3", "press Order 4", "press Order 5", "wait 60", "press Order 1");
 		Assert.Equal(500 - 14, hotel.Money);
-		Assert.Equal(1, Product("Tomato").TotalAmount);
+		Assert.Equal(1, Play.Product("Tomato").TotalAmount);
 	}
 
 	[Fact]
@@ -79,13 +74,13 @@ public class SupplyTests
 		Play play = new Play().Do("wait 1");
 		Editor.Set(Play.Manager<TimeManager>(), "_ratio", 3600f);
 		play.Do("press CloseSupplyButton", "press Order 1");
-		Assert.Equal(0, Product("Tomato").TotalAmount);
+		Assert.Equal(0, Play.Product("Tomato").TotalAmount);
 		Assert.False(Play.Control<dfButton>("Order").IsVisible);
 
 		play.Do("wait 23");
 		Assert.False(Play.Control<dfButton>("Order").IsVisible);
 		play.Do("wait 1", "press Order 1");
-		Assert.Equal(1, Product("Tomato").TotalAmount);
+		Assert.Equal(1, Play.Product("Tomato").TotalAmount);
 	}
 
 	[Fact]
@@ -98,7 +93,7 @@ public class SupplyTests
 
 		play.Do("wait 1");
 		Assert.Equal(2, Play.Get<int>(Play.Manager<HotelManager>(), "_biologicalWaste"));
-		Assert.Equal(0, Product("Bread").TotalAmount);
+		Assert.Equal(0, Play.Product("Bread").TotalAmount);
 		Assert.StartsWith("Tomato 1 ", Slots());
 		Assert.Contains(", Rice 1 ", Slots());
 	}
@@ -107,7 +102,7 @@ public class SupplyTests
 	public void UsingAProductDrainsItsSlotsFrontToBack()
 	{
 		Play play = new Play().Do("wait 1", "press Order 1", "wait 60", "press Order 1", "press Order 1", "press Order 2");
-		Play.Manager<SupplyManager>().Use(Product("Tomato"), 2);
+		Play.Manager<SupplyManager>().Use(Play.Product("Tomato"), 2);
 		Assert.Equal("Tomato 1 24, Cheese 1 72, -, -, -", Slots());
 	}
 }

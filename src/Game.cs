@@ -41,6 +41,6 @@ public class Game : MonoBehaviour {
 				return _managers[i] as T;
 			}
 		}
-		return null as T;
+		return null;
 	}
 }

@@ -144,11 +144,11 @@ public class Guest : Agent
 		}
 		else if(_satisfaction <= _startSatisfactionMin)
 		{
-			_guiSatisfactionBar.GetComponent<dfProgressBar>().ProgressColor = Color.yellow;
+			_guiSatisfactionBar.ProgressColor = Color.yellow;
 		}
 		else if(_satisfaction > _startSatisfactionMin)
 		{
-			_guiSatisfactionBar.GetComponent<dfProgressBar>().ProgressColor = Color.green;
+			_guiSatisfactionBar.ProgressColor = Color.green;
 		}
 	}
 	

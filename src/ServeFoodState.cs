@@ -42,7 +42,7 @@ public class ServeFoodState : State
         Game.Instance.GetManager<RestaurantManager>().TakeMeal(interactor, _staff.GetComponent<Interactor>());
 
         // Nobody will eat the meal if there is no ordering guest or that guest is already leaving.
-        if  (meal.OrderingGuest == null ||  ( meal.OrderingGuest != null && meal.OrderingGuest.IsLeaving()) ) 
+        if (meal.OrderingGuest == null || meal.OrderingGuest.IsLeaving())
         {
             Finish();
             meal.Waste();

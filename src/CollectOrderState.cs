@@ -23,7 +23,7 @@ public class CollectOrderState : State
     protected override void StartState()
     {
         Debug.Log("CollectOrderState");
-        // GuestObj arrival at the target guest triggers TalkToGuest.
+        // Arrival at the target guest triggers TalkToGuest.
         Parent.OnPathEnded += TalkToGuest;
         Parent.MoveTo(_staff.InteractionTarget.transform);
     }

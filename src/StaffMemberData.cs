@@ -6,7 +6,7 @@ public class StaffMemberData
 
 	#region Fields
 
-	private Staff _char;
+	private Staff _character;
 	private bool _hired;
 
 	private string _name = string.Empty;
@@ -23,7 +23,7 @@ public class StaffMemberData
 	
 	#region Properties
 
-	public Staff Character { get { return _char; } set { _char = value; } }
+	public Staff Character { get { return _character; } set { _character = value; } }
 	public bool Hired { get { return _hired; } set { _hired = value; } }
 	public string Name { get { return _name; } set { _name = value; } }
 	public string Description { get { return _description; } set { _description = value; } }
